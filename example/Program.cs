@@ -39,7 +39,7 @@ public static class Program
         if (command == "tap") Input.button = "Fire1";
         else if (command == "key" && word.Length == 2 && Enum.TryParse(word[1], out KeyCode key)) Input.key = key;
         else if (command == "wait" && word.Length == 2 && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
-            for (float t = Time.deltaTime; t < seconds; t += Time.deltaTime) Engine.Frame();
+            for (int frame = 1; frame < Math.Round(seconds / Time.deltaTime); frame++) Engine.Frame();
         else if (command == "button" && word.Length == 2 && Press(word[1])) { }
         else if (command == "slider" && gm != null && word.Length == 3 && float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value)
             && word[1] is "shadow" or "mute" or "login")
