@@ -34,22 +34,25 @@ public static class Program
     public static void Run(string line)
     {
         string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string command = word.FirstOrDefault();
+        string command = word.Length > 0 ? word[0] : "", argument = word.Length > 1 ? word[1] : "";
         var gm = GameObject.FindWithTag("gm")?.GetComponent<GameManager>();
+        var slider = gm == null ? null : argument switch { "shadow" => gm.shawdowSlider, "mute" => gm.muteSlider, "login" => gm.loginSlider, _ => null };
         if (command == "tap") Input.button = "Fire1";
-        else if (command == "key" && word.Length == 2 && Enum.TryParse(word[1], out KeyCode key)) Input.key = key;
-        else if (command == "wait" && word.Length == 2 && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+        else if (command == "key" && Enum.TryParse(argument, out KeyCode key)) Input.key = key;
+        else if (command == "wait" && Number(word, 1, out float seconds))
             for (int frame = 1; frame < Math.Round(seconds / Time.deltaTime); frame++) Engine.Frame();
-        else if (command == "button" && word.Length == 2 && Press(word[1])) { }
-        else if (command == "slider" && gm != null && word.Length == 3 && float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value)
-            && word[1] is "shadow" or "mute" or "login")
-            (word[1] == "shadow" ? gm.shawdowSlider : word[1] == "mute" ? gm.muteSlider : gm.loginSlider).value = value;
-        else if (command == "click" && word.Length == 3 && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
-            && float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
-            GUI.click = new Vector2(x, y);
+        else if (command == "button" && Press(argument)) { }
+        else if (command == "slider" && slider != null && Number(word, 2, out float value)) slider.value = value;
+        else if (command == "click" && Number(word, 1, out float x) && Number(word, 2, out float y)) GUI.click = new Vector2(x, y);
         else if (command == "show" && gm != null) Show(gm);
         else Console.WriteLine("unknown command: " + line);
         Engine.Frame();
+    }
+
+    static bool Number(string[] word, int index, out float number)
+    {
+        number = 0;
+        return index < word.Length && float.TryParse(word[index], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
     }
 
     /// <summary>Calls a public method on the scene's script of that type, as a UI button's OnClick does.</summary>
