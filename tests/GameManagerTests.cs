@@ -99,7 +99,6 @@ public class GameManagerTests
         Assert.True(GoogleGPGS.Instance().IsUserLoggedIn());
         Play("button GameManager.CloseSetting", "wait 2");
         Assert.InRange(Position(GM.settingPanel).x, 1113, 1114);
-        Play("slider mute 0");
     }
 
     [Fact]
