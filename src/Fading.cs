@@ -42,8 +42,9 @@ public class Fading : MonoBehaviour {
 
     /// <summary>Main GUI update.</summary>
     private void OnGUI(){
-        // Fade out from black by changing the alpha over time.
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;
+        // Fade out from black by changing the alpha over time, once a frame (on the repaint event).
+        if (Event.current.type == EventType.Repaint)
+            alpha += fadeDir * fadeSpeed * Time.deltaTime;
 
         // Force (clamp) the number between 0 and 1 because GUI.color uses alpha values between 0 and 1.
         alpha = Mathf.Clamp01(alpha);

@@ -19,12 +19,13 @@ public class Fading1 : MonoBehaviour {
     private int fadeDir = -1;        // 1 = fade in, -1 = fade out (default = -1, transparent out)
 
     /// <summary>
-    /// OnGUI runs once per GUI event, often several times a frame. Each call advances alpha, so the
-    /// real fade can be shorter than 1 / fadeSpeed.
+    /// OnGUI runs once per GUI event, often several times a frame; alpha advances only on the repaint
+    /// event, so a fade takes 1 / fadeSpeed.
     /// </summary>
     private void OnGUI() {
-        // Fade out from black by changing the alpha over time.
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;
+        // Fade out from black by changing the alpha over time, once a frame (on the repaint event).
+        if (Event.current.type == EventType.Repaint)
+            alpha += fadeDir * fadeSpeed * Time.deltaTime;
 
         // Force (clamp) the number between 0 and 1 because GUI.color uses alpha values between 0 and 1.
         alpha = Mathf.Clamp01(alpha);

@@ -1,6 +1,6 @@
 // Stand-in for the part of the Unity engine that runs a scene: not Unity's API, called by example/.
-// A frame is 0.02 s: Start, FixedUpdate, the physics step, Update, due coroutines, OnGUI, then
-// destroys and a pending LoadLevel take effect.
+// A frame is 0.02 s: Start, FixedUpdate, the physics step, Update, due coroutines, OnGUI once per GUI
+// event (Layout, MouseUp when there is a click, Repaint), then destroys and a pending LoadLevel take effect.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,7 +43,12 @@ namespace UnityEngine.SceneManagement
             var due = routines.FindAll(r => r.due <= Time.time + 0.001f);
             routines.RemoveAll(due.Contains);
             foreach (var r in due.Where(r => objects.Contains(r.owner.gameObject))) Resume(r.owner, r.routine);
-            foreach (var script in scripts) Send(script, "OnGUI");
+            foreach (var type in new[] { EventType.Layout, EventType.MouseUp, EventType.Repaint })
+            {
+                if (type == EventType.MouseUp && GUI.click == null) continue;
+                Event.current.type = type;
+                foreach (var script in scripts) Send(script, "OnGUI");
+            }
 
             foreach (var obj in destroyed)
             {

@@ -119,8 +119,12 @@ namespace UnityEngine
         public static int depth;
         public static Vector2? click;
         public static void DrawTexture(Rect position, Texture2D image) { }
-        public static bool Button(Rect position, string text) => click is Vector2 point && position.Contains(point);
+        public static bool Button(Rect position, string text) =>
+            Event.current.type == EventType.MouseUp && click is Vector2 point && position.Contains(point);
     }
+
+    public enum EventType { Layout, MouseUp, Repaint }
+    public class Event { public static Event current = new Event(); public EventType type; }
 
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }

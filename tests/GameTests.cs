@@ -120,7 +120,8 @@ public class GameTests
         Assert.Equal(1.5f, fading.BeginFade(1));
         Assert.Equal(1.5f, fading1.BeginFade(1));
         Play("wait 0.3");
-        Assert.InRange(Alpha(fading1), 0.3f, 0.7f);
+        Assert.InRange(Alpha(fading), 0.4f, 0.5f);
+        Assert.InRange(Alpha(fading1), 0.4f, 0.5f);
         Play("wait 0.4");
         Assert.Equal(1, Alpha(fading));
         Assert.Equal(1, Alpha(fading1));
