@@ -112,7 +112,7 @@ namespace UnityEngine
         public static int height;
     }
 
-    /// <summary>Draws nothing; a button is pressed when the frame's click, set by the example, lies in it.</summary>
+    /// <summary>Draws nothing; a button is pressed on the MouseUp event when the frame's click, set by the example, lies in it.</summary>
     public static class GUI
     {
         public static Color color = new Color(1, 1, 1);
