@@ -32,9 +32,9 @@ public class GameManager : MonoBehaviour {
 	GameObject spawnBox;
 	public int highScore;
 
-	Vector2 toPos;
-	Vector2 toPos1;
-	Vector2 toPos3;
+	Vector2 gameplayScorePos;
+	Vector2 scorePos;
+	Vector2 downPos;
 	Vector2 loginPos;
 	Vector2 setingPos;
 	Vector2 highScorePos;
@@ -102,9 +102,9 @@ public class GameManager : MonoBehaviour {
 
 		// The panels' starting positions become their first targets, so nothing moves until a
 		// target is changed.
-		toPos1 = scorePanelRect.anchoredPosition;
-		toPos = scorePanelGameplay.anchoredPosition;
-		toPos3 = downPanelRect.anchoredPosition;
+		scorePos = scorePanelRect.anchoredPosition;
+		gameplayScorePos = scorePanelGameplay.anchoredPosition;
+		downPos = downPanelRect.anchoredPosition;
 		loginPos = askLoginRect.anchoredPosition;
 		setingPos = settingRect.anchoredPosition;
 		highScorePos = highScoreRect.anchoredPosition;
@@ -312,11 +312,11 @@ public class GameManager : MonoBehaviour {
 		// that is about 6.7% per frame, so the panel slows as it gets close.
 		settingRect.anchoredPosition = Vector2.Lerp (settingRect.anchoredPosition, setingPos, Time.deltaTime * 4f);
 
-		scorePanelRect.anchoredPosition = Vector2.Lerp (scorePanelRect.anchoredPosition, toPos1, Time.deltaTime * 4f);
+		scorePanelRect.anchoredPosition = Vector2.Lerp (scorePanelRect.anchoredPosition, scorePos, Time.deltaTime * 4f);
 
-		scorePanelGameplay.anchoredPosition = Vector2.Lerp (scorePanelGameplay.anchoredPosition, toPos, Time.deltaTime * 4f);
+		scorePanelGameplay.anchoredPosition = Vector2.Lerp (scorePanelGameplay.anchoredPosition, gameplayScorePos, Time.deltaTime * 4f);
 
-		downPanelRect.anchoredPosition = Vector2.Lerp (downPanelRect.anchoredPosition, toPos3, Time.deltaTime * 4f);
+		downPanelRect.anchoredPosition = Vector2.Lerp (downPanelRect.anchoredPosition, downPos, Time.deltaTime * 4f);
 
 		askLoginRect.anchoredPosition = Vector2.Lerp (askLoginRect.anchoredPosition, loginPos, Time.deltaTime * 4f);
 
@@ -330,7 +330,7 @@ public class GameManager : MonoBehaviour {
 		// The gameplay score panel slides in only once the score reaches 1.
 		if (spawnBox.GetComponent<SpawnBox> ().score == 1) {
 			
-			toPos = new Vector2 (0f, -125f);
+			gameplayScorePos = new Vector2 (0f, -125f);
 
 
 		}
@@ -348,7 +348,7 @@ public class GameManager : MonoBehaviour {
 		if (!theCamera.GetComponent<cameraScript> ().doIt ) {
 			
 			
-			toPos = new Vector3 (-754f, -125f);
+			gameplayScorePos = new Vector3 (-754f, -125f);
 			StartCoroutine (Wait ());
 
 			if (GoogleGPGS.Instance ().IsUserLoggedIn ()) {
@@ -414,8 +414,8 @@ public class GameManager : MonoBehaviour {
 	IEnumerator Wait() {
 
 		yield return new WaitForSeconds(2);
-		toPos1 = new Vector2 (0, -86);
-		toPos3 = new Vector2 (0, 92);
+		scorePos = new Vector2 (0, -86);
+		downPos = new Vector2 (0, 92);
 
 	}
 
