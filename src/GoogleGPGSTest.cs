@@ -1,6 +1,5 @@
 using UnityEngine;
 using String = System.String;
-using Exception = System.Exception;
 
 /// <summary>
 /// Debug screen of buttons, each calling one GoogleGPGS.Instance() method with the ids set in the
@@ -109,7 +108,7 @@ public class GoogleGPGSTest : MonoBehaviour
         {
             GoogleRoom room = GoogleGPGS.Instance().GetCurrentRoom();
             byte[] message = { 1, 2, 3, 4, 5, 6, 7, 8 };
-            if (!(room == null))
+            if (room != null)
             {
                 // Sends to the first participant with a non-null id other than this player's, then
                 // stops, so one tap sends at most one message. Nothing is sent when this player's
@@ -144,7 +143,7 @@ public class GoogleGPGSTest : MonoBehaviour
         {
             GoogleRoom room = GoogleGPGS.Instance().GetCurrentRoom();
             byte[] message = { 1, 2, 3, 4, 5, 6, 7, 8 };
-            if (!(room == null))
+            if (room != null)
             {
                 // Same target choice as the reliable send: only the first other participant.
                 String selfParticipantId = GoogleGPGS.Instance().GetSelfParticipantId();
